@@ -2,10 +2,10 @@ using System.Runtime.InteropServices;
 using System.Diagnostics;
 using Microsoft.SmallBasic.Library;
 
-namespace SmallBasic.Messaging
+namespace VuSb.Vu
 {
     [SmallBasicType]
-    public static class VuBridge
+    public static class Vu
     {
         // vu hwnd
         private static int hwndvu;
