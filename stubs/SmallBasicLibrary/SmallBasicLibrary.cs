@@ -17,7 +17,7 @@ namespace Microsoft.SmallBasic.Library
     {
         private readonly string text;
 
-        public Primitive(string text)
+        private Primitive(string text)
         {
             this.text = text ?? "";
         }
