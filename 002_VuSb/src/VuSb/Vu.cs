@@ -75,9 +75,9 @@ namespace VuSb.Vu
             {
                 return 0;
             }
-            uint s00 = SendMessage(hwndvu, 1024, 0x100, (uint)atom);
+            uint reply = SendMessage(hwndvu, 1024, 0x100, (uint)atom);
             GlobalDeleteAtom(atom);
-            float ret = *(float*)(&s00);
+            float ret = *(float*)(&reply);
             return ret;
         }
 
