@@ -23,7 +23,7 @@ namespace VuSb.Vu
         [DllImport("kernel32.dll", SetLastError = true)]
         private static extern int GlobalGetAtomNameW(short nAtom, out string buffer, int nSize);
 
-        // destroy an atom created with AddGlobalAtom, not really needed.
+        // destroy an atom created with GlobalAddAtom, not really needed.
         [DllImport("kernel32.dll", ExactSpelling = true, CharSet = CharSet.Auto)]
         private static extern short GlobalDeleteAtom(short atom);
 
